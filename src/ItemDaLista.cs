@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class ItemDaLista : MonoBehaviour
+{
+    // Awake is called before the first frame update
+    void Awake()
+    {
+        GameObject itemLista = GameObject.FindGameObjectWithTag("ListaItens");
+        // Requires an object tagged "ListaItens" to exist when this awakes.
+        transform.SetParent(itemLista.transform);
+    }
+}
