@@ -7,6 +7,12 @@ public class wavesScript : MonoBehaviour
 {
     public AudioSource efxSource;
 
+    // Runs only once the game-over screen that holds this script is shown.
+    void Update()
+    {
+        GameOverFunc();
+    }
+
     void GameOverFunc()
     {
         if (!efxSource.isPlaying)
