@@ -91,6 +91,7 @@ public static class Program
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         float seconds = 0f;
         bool timed = words.Length > 1 && float.TryParse(words[words.Length - 1], out seconds);
+        GameObject list = GameObject.FindGameObjectWithTag("ListaItens");
         if (timed && words.Length == 2 && words[0] == "wait")
         {
             Engine.Run(seconds);
@@ -107,9 +108,9 @@ public static class Program
             Engine.Run(seconds);
             device.SendMessage("OnMouseUp");
         }
-        else if (line.Trim() == "tap" && GameObject.FindGameObjectWithTag("ListaItens") != null)
+        else if (line.Trim() == "tap" && list != null)
         {
-            Engine.Tap(GameObject.FindGameObjectWithTag("ListaItens"));
+            Engine.Tap(list);
             Engine.Run(Time.deltaTime);
         }
         else if (line.Trim() == "back")
