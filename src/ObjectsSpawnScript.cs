@@ -63,7 +63,7 @@ public class ObjectsSpawnScript : MonoBehaviour
                 {
                     value = funcRandom(2, 7, usedValues);
                 }
-            }else if(value == 6 && usedValues.Contains(2) && i > 3)
+            }else if(value == 6 && usedValues.Contains(2))
             {
                 while(value == 2 || value == 6)
                 {

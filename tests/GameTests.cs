@@ -47,7 +47,7 @@ public class GameTests
     public void LayoutKeepsChildren0And1SpacesWideOnesAndListsThreeDistinctNames()
     {
         float[] slots = { -83f, 0f, 83f, 275f, 358f };
-        for (int round = 0; round < 40; round++)
+        for (int round = 0; round < 80; round++)
         {
             Load("level1");
             Transform spawner = Find("Spawner").transform;
@@ -67,6 +67,7 @@ public class GameTests
                 else if (c > 1) Assert.Contains(x, slots);
             }
             Assert.True(shown >= 5);
+            Assert.False(spawner.GetChild(2).gameObject.activeSelf && spawner.GetChild(6).gameObject.activeSelf);
             Assert.Equal(3, ObjectsSpawnScript.toList.Distinct().Count());
             Assert.All(ObjectsSpawnScript.toList, name => Assert.Contains(name, listable));
         }
