@@ -137,20 +137,16 @@ public class ObjectsSpawnScript : MonoBehaviour
 
         if (childrenIndex == 2)
         {
-            Vector2 spacing;
             float valueSpacing;
 
             // Child 2 shifts 15 in slot 1 and 50 elsewhere, e.g. slot 0 puts it at x -33.
             if (i == 1) valueSpacing = 15;
             else valueSpacing = 50;
 
-            spacing = new Vector2(spawns[i].x + valueSpacing, spawns[i].y);
-
-            childrenTransform.localPosition = spacing;
+            childrenTransform.localPosition = new Vector2(spawns[i].x + valueSpacing, spawns[i].y);
         }else if(childrenIndex == 6)
         {
-            Vector2 spacing = new Vector2(spawns[i].x + 50, spawns[i].y);
-            childrenTransform.localPosition = spacing;
+            childrenTransform.localPosition = new Vector2(spawns[i].x + 50, spawns[i].y);
         }
         else
         {
