@@ -5,8 +5,8 @@ public class ItemDaLista : MonoBehaviour
     // Awake is called before the first frame update
     void Awake()
     {
-        GameObject itemLista = GameObject.FindGameObjectWithTag("ListaItens");
+        GameObject listaItens = GameObject.FindGameObjectWithTag("ListaItens");
         // Requires an object tagged "ListaItens" to exist when this awakes.
-        transform.SetParent(itemLista.transform);
+        transform.SetParent(listaItens.transform);
     }
 }
